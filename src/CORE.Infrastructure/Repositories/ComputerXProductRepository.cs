@@ -1,0 +1,9 @@
+using CORE.Domain.Entities;
+using CORE.Domain.Interfaces.Repositories;
+
+namespace CORE.Infrastructure.Repositories
+{
+    public partial class ComputerXProductRepository : IComputerXProductRepository
+    {
+    }
+}
