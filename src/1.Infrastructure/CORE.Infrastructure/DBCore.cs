@@ -12,7 +12,8 @@ namespace CORE.Infrastructure
     {
         public DBCore() : base("name=core")
         {
-            Database.Initialize(forceCreate: false); 
+            Database.SetInitializer(new MigrateDatabaseToLatestVersion<DBCore, Migrations.Configuration>(true));
+            Database.Initialize(force: false); 
             Configuration.LazyLoadingEnabled = false;
             Configuration.AutoDetectChangesEnabled = true;
             Configuration.ProxyCreationEnabled = true;

@@ -21,8 +21,13 @@ namespace CORE.Infrastructure.Migrations
   
             ConfigurationSystemMigrations.AddOrUpdate(context);
             FormMigrations.AddOrUpdate(context);
-            ProfileMigrations.AddOrUpdate(context);
             UserMigrations.AddOrUpdate(context);
+            var admin = context.USER.Local[0];
+            var idProfile = admin.IdProfile;
+            admin.IdProfile = null;
+            context.SaveChanges();
+            admin.IdProfile = idProfile;
+            ProfileMigrations.AddOrUpdate(context);
             ProfileXFormMigrations.AddOrUpdate(context);
   
   

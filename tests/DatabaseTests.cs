@@ -1,0 +1,41 @@
+using CORE.Infrastructure;
+using MySql.Data.MySqlClient;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CORE.Tests
+{
+    public class DatabaseTests
+    {
+        [Fact]
+        public void NewDBCoreCreatesTheSeededDatabaseAndASecondStartAddsNothing()
+        {
+            using (var context = new DBCore())
+            {
+                context.Database.ExecuteSqlCommand("DROP DATABASE core_tests");
+                MySqlConnection.ClearAllPools();
+                context.Database.Initialize(force: true);
+
+                var tables = context.Database.SqlQuery<string>("SHOW TABLES").ToList();
+                Assert.Equal(new[] { "CONFIGURATIONSYSTEM", "Cargo", "Documento", "FORM", "Funcionario", "Loja", "Profile", "ProfileXForm", "USER", "__MigrationHistory" }, tables.OrderBy(x => x, System.StringComparer.Ordinal));
+                Assert.Equal("CoreSystem", context.CONFIGURATION_SYSTEM.Single().Name);
+                Assert.Equal(new[] { "User", "Profile", "Form", "ProfileForm", "Customer", "Configuration" }, context.FORM.OrderBy(x => x.IdForm).Select(x => x.Name));
+                Assert.Equal("Administrador", context.PROFILE.Single().Name);
+                var admin = context.USER.Single();
+                Assert.Equal("Admin", admin.Login);
+                Assert.Equal(1, admin.IdProfile);
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, context.PROFILE_X_FORM.Where(x => x.IdProfile == 1 && x.FlActive).OrderBy(x => x.IdForm).Select(x => x.IdForm));
+
+                context.Database.Initialize(force: true);
+
+                Assert.Equal(1, context.CONFIGURATION_SYSTEM.Count());
+                Assert.Equal(6, context.FORM.Count());
+                Assert.Equal(1, context.PROFILE.Count());
+                Assert.Equal(1, context.USER.Count());
+                Assert.Equal(6, context.PROFILE_X_FORM.Count());
+            }
+        }
+    }
+}
