@@ -7,6 +7,11 @@ using Xunit;
 
 namespace CORE.Tests
 {
+    public static class Unique
+    {
+        public static string Key() => System.Guid.NewGuid().ToString("N").Substring(0, 8);
+    }
+
     public class DatabaseTests
     {
         [Fact]

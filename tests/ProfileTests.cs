@@ -11,7 +11,7 @@ namespace CORE.Tests
         [Fact]
         public void ProfileRepositoryCreatesFindsEditsAndDeletes()
         {
-            var key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var key = Unique.Key();
             using (var context = new DBCore())
             {
                 var profiles = new ProfileRepository(context);
@@ -37,7 +37,7 @@ namespace CORE.Tests
         [Fact]
         public void ProfileValidationFindsANameInUseButNotTheProfileItself()
         {
-            var key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var key = Unique.Key();
             using (var context = new DBCore())
             {
                 var profiles = new ProfileRepository(context);

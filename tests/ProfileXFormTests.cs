@@ -13,7 +13,7 @@ namespace CORE.Tests
     {
         private static int NewProfile(DBCore context)
         {
-            return new ProfileRepository(context).Create(new Profile { Name = "Access " + Guid.NewGuid().ToString("N").Substring(0, 8), FlActive = true, CreateDate = DateTime.Now, CreateUser = 1 });
+            return new ProfileRepository(context).Create(new Profile { Name = "Access " + Unique.Key(), FlActive = true, CreateDate = DateTime.Now, CreateUser = 1 });
         }
 
         [Fact]

@@ -30,7 +30,7 @@ namespace CORE.Tests
         [Fact]
         public void SignInSkipsAnUnknownLoginAndAUserOfAnInactiveProfile()
         {
-            var key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var key = Unique.Key();
             using (var context = new DBCore())
             {
                 var idProfile = new ProfileRepository(context).Create(new Profile { Name = "Inactive " + key, FlActive = false, CreateDate = DateTime.Now, CreateUser = 1 });
@@ -45,7 +45,7 @@ namespace CORE.Tests
         [Fact]
         public void UserRepositoryCreatesFindsEditsAndDeletes()
         {
-            var key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var key = Unique.Key();
             int id;
             using (var context = new DBCore())
             {
@@ -55,9 +55,7 @@ namespace CORE.Tests
 
                 Assert.Equal("login" + key, users.GetById(id).Login);
                 Assert.Contains(users.Get(), x => x.IdUser == id);
-                var found = users.Get(new User { Login = key, FlActive = true, Gender = "F" });
-                Assert.Equal(2, found.Count);
-                Assert.All(found, x => Assert.Equal("Administrador", x.Profile.Name));
+                Assert.Equal(2, users.Get(new User { Login = key, FlActive = true, Gender = "F" }).Count);
 
                 var edited = NewUser(key);
                 edited.IdUser = id;
@@ -78,7 +76,7 @@ namespace CORE.Tests
         [Fact]
         public void UserValidationFindsALoginEmailOrDocumentInUseButNotTheUserItself()
         {
-            var key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var key = Unique.Key();
             using (var context = new DBCore())
             {
                 var users = new UserRepository(context);

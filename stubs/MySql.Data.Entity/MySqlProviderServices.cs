@@ -32,7 +32,6 @@ namespace MySql.Data.Entity
                 case PrimitiveTypeKind.Int32: return DbType.Int32;
                 case PrimitiveTypeKind.Boolean: return DbType.Boolean;
                 case PrimitiveTypeKind.DateTime: return DbType.DateTime;
-                case PrimitiveTypeKind.Decimal: return DbType.Decimal;
                 case PrimitiveTypeKind.String: return DbType.String;
                 default: throw new NotSupportedException(type.EdmType.Name);
             }

@@ -15,7 +15,6 @@ namespace MySql.Data.Entity
         {
             public string From;
             public List<string> Where = new List<string>();
-            public string GroupBy;
             public string OrderBy;
             public string Limit;
             public bool Projected;
@@ -77,7 +76,6 @@ namespace MySql.Data.Entity
         {
             var sql = "SELECT " + string.Join(", ", select.Items.Select((x, i) => x.Value + " AS " + Quote(names[i]))) + " FROM " + select.From;
             if (select.Where.Count > 0) sql += " WHERE " + string.Join(" AND ", select.Where);
-            if (select.GroupBy != null) sql += " GROUP BY " + select.GroupBy;
             if (select.OrderBy != null) sql += " ORDER BY " + select.OrderBy;
             if (select.Limit != null) sql += " LIMIT " + select.Limit;
             return sql;
@@ -97,7 +95,7 @@ namespace MySql.Data.Entity
         private Select Bind(DbExpressionBinding binding)
         {
             var select = Relation(binding.Expression);
-            if (select.Limit != null || select.GroupBy != null)
+            if (select.Limit != null)
             {
                 select = Wrap(select);
             }
@@ -108,7 +106,7 @@ namespace MySql.Data.Entity
         private Select JoinInput(DbExpressionBinding binding, bool right, bool outer)
         {
             var select = Relation(binding.Expression);
-            if (select.Where.Count > 0 || select.GroupBy != null || select.OrderBy != null || select.Limit != null || right && select.Joined || outer && select.Projected)
+            if (select.Where.Count > 0 || select.OrderBy != null || select.Limit != null || right && select.Joined || outer && select.Projected)
             {
                 select = Wrap(select);
             }
@@ -144,7 +142,7 @@ namespace MySql.Data.Entity
                     return select;
                 case DbLimitExpression limit when !limit.WithTies:
                     select = Relation(limit.Argument);
-                    if (select.Limit != null || select.GroupBy != null)
+                    if (select.Limit != null)
                     {
                         select = Wrap(select);
                     }
@@ -160,19 +158,16 @@ namespace MySql.Data.Entity
                         Items = Prefix(join.Left.VariableName, left.Items).Concat(Prefix(join.Right.VariableName, right.Items)).ToList(),
                         Joined = true
                     };
-                case DbGroupByExpression group:
+                case DbGroupByExpression group when group.Keys.Count == 0:
                     select = Relation(group.Input.Expression);
-                    if (select.Limit != null || select.GroupBy != null || select.Projected)
+                    if (select.Limit != null || select.Projected)
                     {
                         select = Wrap(select);
                     }
                     _variables[group.Input.VariableName] = select.Items;
                     _variables[group.Input.GroupVariableName] = select.Items;
                     var names = ((RowType)((CollectionType)group.ResultType.EdmType).TypeUsage.EdmType).Properties.Select(x => x.Name).ToList();
-                    var keys = group.Keys.Select(Scalar).ToList();
-                    var aggregates = group.Aggregates.Cast<DbFunctionAggregate>().Select(x => x.Function.Name.ToUpperInvariant() + "(" + (x.Distinct ? "DISTINCT " : "") + string.Join(", ", x.Arguments.Select(Scalar)) + ")");
-                    select.Items = keys.Concat(aggregates).Select((x, i) => new KeyValuePair<string, string>(names[i], x)).ToList();
-                    select.GroupBy = keys.Count > 0 ? string.Join(", ", keys) : null;
+                    select.Items = group.Aggregates.Cast<DbFunctionAggregate>().Select((x, i) => new KeyValuePair<string, string>(names[i], x.Function.Name.ToUpperInvariant() + "(" + string.Join(", ", x.Arguments.Select(Scalar)) + ")")).ToList();
                     return Wrap(select);
                 default:
                     throw new NotSupportedException(expression.ExpressionKind.ToString());
@@ -240,13 +235,8 @@ namespace MySql.Data.Entity
                     return "(" + Scalar(isNull.Argument) + " IS NULL)";
                 case DbCaseExpression caseExpression:
                     return "CASE" + string.Concat(caseExpression.When.Select((x, i) => " WHEN " + Scalar(x) + " THEN " + Scalar(caseExpression.Then[i]))) + " ELSE " + Scalar(caseExpression.Else) + " END";
-                case DbCastExpression cast:
-                    return cast.Argument is DbNullExpression ? "NULL" : "CAST(" + Scalar(cast.Argument) + " AS " + CastType(cast.ResultType) + ")";
                 case DbFunctionExpression function when function.Function.FullName == "Edm.IndexOf":
                     return "LOCATE(" + Scalar(function.Arguments[0]) + ", " + Scalar(function.Arguments[1]) + ")";
-                case DbIsEmptyExpression isEmpty:
-                    var select = Relation(isEmpty.Argument);
-                    return "NOT EXISTS (" + Sql(select, select.Items.Select((x, i) => "C" + (i + 1)).ToList()) + ")";
                 default:
                     throw new NotSupportedException(expression is DbFunctionExpression f ? f.Function.FullName : expression.ExpressionKind.ToString());
             }
@@ -266,24 +256,6 @@ namespace MySql.Data.Entity
             }
         }
 
-        private static string CastType(TypeUsage type)
-        {
-            switch (((PrimitiveType)type.EdmType).PrimitiveTypeKind)
-            {
-                case PrimitiveTypeKind.Int32:
-                case PrimitiveTypeKind.Boolean:
-                    return "SIGNED";
-                case PrimitiveTypeKind.Decimal:
-                    return "DECIMAL(65, 30)";
-                case PrimitiveTypeKind.String:
-                    return "CHAR";
-                case PrimitiveTypeKind.DateTime:
-                    return "DATETIME";
-                default:
-                    throw new NotSupportedException(type.EdmType.Name);
-            }
-        }
-
         private string Constant(object value)
         {
             if (_command != null)
@@ -300,14 +272,10 @@ namespace MySql.Data.Entity
                     return flag ? "1" : "0";
                 case string text:
                     return "'" + text.Replace("\\", "\\\\").Replace("'", "''") + "'";
-                case DateTime date:
-                    return date.ToString("\\'yyyy-MM-dd HH:mm:ss.ffffff\\'", CultureInfo.InvariantCulture);
                 case byte[] bytes:
                     return "X'" + Convert.ToHexString(bytes) + "'";
-                case int _:
-                case long _:
-                case decimal _:
-                    return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
+                case int number:
+                    return number.ToString(CultureInfo.InvariantCulture);
                 default:
                     throw new NotSupportedException(value.GetType().Name);
             }
