@@ -24,7 +24,7 @@ namespace CORE.Tests
                 context.Database.Initialize(force: true);
 
                 var tables = context.Database.SqlQuery<string>("SHOW TABLES").ToList();
-                Assert.Equal(new[] { "CONFIGURATIONSYSTEM", "Cargo", "Documento", "FORM", "Funcionario", "Loja", "Profile", "ProfileXForm", "USER", "__MigrationHistory" }, tables.OrderBy(x => x, System.StringComparer.Ordinal));
+                Assert.Equal(new[] { "CONFIGURATIONSYSTEM", "Cargo", "CustomerXProduct", "Documento", "FORM", "Funcionario", "Loja", "Profile", "ProfileXForm", "USER", "__MigrationHistory" }, tables.OrderBy(x => x, System.StringComparer.Ordinal));
                 Assert.Equal("CoreSystem", context.CONFIGURATION_SYSTEM.Single().Name);
                 Assert.Equal(new[] { "User", "Profile", "Form", "ProfileForm", "Customer", "Configuration" }, context.FORM.OrderBy(x => x.IdForm).Select(x => x.Name));
                 Assert.Equal("Administrador", context.PROFILE.Single().Name);

@@ -31,6 +31,8 @@ namespace CORE.Infrastructure
 
         public virtual DbSet<ProfileXForm> PROFILE_X_FORM { get; set; }
 
+        public virtual DbSet<CustomerXProduct> CUSTOMER_X_PRODUCT { get; set; }
+
         public virtual DbSet<User> USER { get; set; }
 
         public virtual DbSet<ConfigurationSystem> CONFIGURATION_SYSTEM { get; set; }
