@@ -53,7 +53,7 @@ namespace MySql.Data.Entity
                     }
                     var keys = ((EntitySetBase)((DbScanExpression)insert.Target.Expression).Target).ElementType.KeyMembers.Select(key =>
                         Quote(key.Name) + " = " + (sets.Where(x => ((DbPropertyExpression)x.Property).Property.Name == key.Name).Select(x => Scalar(x.Value)).FirstOrDefault() ?? "LAST_INSERT_ID()"));
-                    return sql + ";\nSELECT " + string.Join(", ", Flatten(insert.Returning, "").Select(x => x.Value)) + " FROM " + table + " WHERE ROW_COUNT() > 0 AND " + string.Join(" AND ", keys);
+                    return sql + ";\nSELECT " + string.Join(", ", Flatten(insert.Returning, "").Select(x => x.Value)) + " FROM " + table + " WHERE " + string.Join(" AND ", keys);
                 case DbUpdateCommandTree update when update.Returning == null && update.SetClauses.Count > 0:
                     table = Target(update.Target);
                     return "UPDATE " + table + " SET " + string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(x => Scalar(x.Property) + " = " + Scalar(x.Value))) + " WHERE " + Scalar(update.Predicate);

@@ -7,11 +7,7 @@ namespace CORE.Infrastructure.Mapping
     {
         public FuncionarioMapping()
         {
-            //MAIN-TABLE:
             this.ToTable("Funcionario");
-
-            //FORENIGN KEYS:
-            this.HasMany(x => x.Documentos).WithRequired().HasForeignKey(x => x.IdFuncionario);
         }
     }
 }
