@@ -51,11 +51,7 @@ namespace MySql.Data.Entity
                 case PrimitiveTypeKind.Decimal:
                     return "decimal(" + (column.Precision ?? 18) + ", " + (column.Scale ?? 2) + ")";
                 case PrimitiveTypeKind.String:
-                    if (column.IsFixedLength == true)
-                    {
-                        return "char(" + (column.MaxLength ?? 255) + ")";
-                    }
-                    return column.MaxLength == null ? "longtext" : "varchar(" + column.MaxLength + ")";
+                    return column.MaxLength == null ? "longtext" : (column.IsFixedLength == true ? "char(" : "varchar(") + column.MaxLength + ")";
                 case PrimitiveTypeKind.Binary:
                     return "longblob";
                 default:

@@ -90,9 +90,7 @@ namespace MySql.Data.Entity
                     {
                         return TypeUsage.CreateStringTypeUsage(StoreType(fixedLength ? "char" : "varchar"), true, fixedLength, maxLength);
                     }
-                    return fixedLength
-                        ? TypeUsage.CreateStringTypeUsage(StoreType("char"), true, true)
-                        : TypeUsage.CreateStringTypeUsage(StoreType("longtext"), true, false);
+                    return TypeUsage.CreateStringTypeUsage(StoreType("longtext"), true, false);
                 case PrimitiveTypeKind.Binary:
                     return TypeUsage.CreateBinaryTypeUsage(StoreType("longblob"), false);
                 default:
