@@ -26,7 +26,7 @@ namespace Example
                 Console.WriteLine($"Loja {loja.IdLoja}: {loja.Nome} ({loja.CNPJ})");
                 Console.WriteLine($"Cargo {cargo.IdCargo}: {cargo.Nome}");
                 Console.WriteLine($"Funcionario {funcionario.IdFuncionario}: {funcionario.Nome}, admitted {funcionario.DtAdmissao:yyyy-MM-dd}, {funcionario.Documentos.Count} document(s)");
-                Console.WriteLine($"Experience ending soon: {funcionarios.PrazoDeExperienciaProximoDoVencimento(0).Count} employee(s)");
+                Console.WriteLine($"Experience ending soon: {funcionarios.PrazoDeExperienciaProximoDoVencimento(idLoja).Count} employee(s)");
             }
         }
     }

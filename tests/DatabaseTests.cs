@@ -1,5 +1,9 @@
 using CORE.Infrastructure;
+using CORE.Infrastructure.Migrations;
+using MySql.Data.Entity;
 using MySql.Data.MySqlClient;
+using System.Data.Entity;
+using System.Data.Entity.Migrations;
 using System.Linq;
 using Xunit;
 
@@ -32,14 +36,48 @@ namespace CORE.Tests
                 Assert.Equal("Admin", admin.Login);
                 Assert.Equal(1, admin.IdProfile);
                 Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, context.PROFILE_X_FORM.Where(x => x.IdProfile == 1 && x.FlActive).OrderBy(x => x.IdForm).Select(x => x.IdForm));
+                admin.Password = "Changed";
+                context.SaveChanges();
 
                 context.Database.Initialize(force: true);
+
+                Assert.Equal("Changed", context.USER.AsNoTracking().Single().Password);
 
                 Assert.Equal(1, context.CONFIGURATION_SYSTEM.Count());
                 Assert.Equal(6, context.FORM.Count());
                 Assert.Equal(1, context.PROFILE.Count());
                 Assert.Equal(1, context.USER.Count());
                 Assert.Equal(6, context.PROFILE_X_FORM.Count());
+            }
+        }
+
+        private class TestsConfiguration : DbMigrationsConfiguration<DBCore>
+        {
+            public TestsConfiguration()
+            {
+                AutomaticMigrationsEnabled = true;
+                SetSqlGenerator("MySql.Data.MySqlClient", new MySqlMigrationSqlGenerator());
+            }
+        }
+
+        private class TestsInitializer : MigrateMulticanalDatabaseToLatestVersion<DBCore, TestsConfiguration>
+        {
+        }
+
+        [Fact]
+        public void MulticanalInitializerMigratesAnExistingDatabaseWithoutTheTables()
+        {
+            using (var context = new DBCore())
+            {
+                context.Database.ExecuteSqlCommand("DROP DATABASE core_tests; CREATE DATABASE core_tests");
+                MySqlConnection.ClearAllPools();
+
+                new TestsInitializer().InitializeDatabase(context);
+
+                Assert.Contains("USER", context.Database.SqlQuery<string>("SHOW TABLES").ToList());
+                context.Database.ExecuteSqlCommand("DROP DATABASE core_tests");
+                MySqlConnection.ClearAllPools();
+                context.Database.Initialize(force: true);
             }
         }
     }

@@ -94,14 +94,18 @@ namespace CORE.Tests
                 var inactive = NewFuncionario(key + "f", 85);
                 inactive.FlActive = false;
                 var atInactive = funcionarios.Create(inactive);
+                var otherLoja = NewFuncionario(key + "g", 40);
+                otherLoja.IdLoja = 2;
+                var atOtherLoja = funcionarios.Create(otherLoja);
 
-                var alert = funcionarios.PrazoDeExperienciaProximoDoVencimento(0).Select(x => x.IdFuncionario).ToList();
+                var alert = funcionarios.PrazoDeExperienciaProximoDoVencimento(1).Select(x => x.IdFuncionario).ToList();
 
                 Assert.Contains(at40, alert);
                 Assert.Contains(at85, alert);
                 Assert.DoesNotContain(at10, alert);
                 Assert.DoesNotContain(atAcknowledged, alert);
                 Assert.DoesNotContain(atInactive, alert);
+                Assert.DoesNotContain(atOtherLoja, alert);
             }
         }
 

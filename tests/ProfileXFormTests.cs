@@ -2,9 +2,7 @@ using CORE.Domain.Entities;
 using CORE.Infrastructure;
 using CORE.Infrastructure.Repositories;
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace CORE.Tests
@@ -58,12 +56,7 @@ namespace CORE.Tests
 
                 accesses.DisableByProfile(idProfile);
 
-                var watch = Stopwatch.StartNew();
-                while (ActiveAccesses(idProfile) > 0)
-                {
-                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "DisableByProfile did not turn the accesses off");
-                    Thread.Sleep(100);
-                }
+                Assert.Equal(0, ActiveAccesses(idProfile));
                 Assert.Equal(6, ActiveAccesses(1));
             }
         }

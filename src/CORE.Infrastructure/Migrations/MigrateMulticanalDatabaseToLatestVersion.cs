@@ -6,8 +6,9 @@ using System.Data.Entity.Migrations.Infrastructure;
 
 namespace CORE.Infrastructure.Migrations
 {
-    public abstract class MigrateMulticanalDatabaseToLatestVersion<TContext> : IDatabaseInitializer<TContext>
+    public abstract class MigrateMulticanalDatabaseToLatestVersion<TContext, TMigrationsConfiguration> : IDatabaseInitializer<TContext>
         where TContext : DbContext
+        where TMigrationsConfiguration : DbMigrationsConfiguration<TContext>, new()
     {
         public void InitializeDatabase(TContext context)
         {
@@ -27,6 +28,7 @@ namespace CORE.Infrastructure.Migrations
                 }
             }
             catch (Exception) { }
+            new DbMigrator(new TMigrationsConfiguration()).Update();
         }
     }
 }

@@ -80,9 +80,9 @@ namespace CORE.Infrastructure.Repositories
             _context.SaveChanges();
         }
 
-        public async void DisableByProfile(int id)
+        public void DisableByProfile(int id)
         {
-            await _context.PROFILE_X_FORM.Where(profile => profile.IdProfile == id).ForEachAsync(profileXForm => { profileXForm.FlActive = false; });
+            _context.PROFILE_X_FORM.Where(profile => profile.IdProfile == id).ToList().ForEach(profileXForm => { profileXForm.FlActive = false; });
             _context.SaveChanges();
         }
     }

@@ -1,6 +1,7 @@
 using CORE.Domain.Entities;
 using System;
 using System.Data.Entity.Migrations;
+using System.Linq;
 
 namespace CORE.Infrastructure.Sends
 {
@@ -12,7 +13,7 @@ namespace CORE.Infrastructure.Sends
                 new User {
                     IdUser = 1,
                     Name = "Administrator",
-                    Password = "Admin",
+                    Password = context.USER.Where(x => x.IdUser == 1).Select(x => x.Password).FirstOrDefault() ?? "Admin",
                     IdProfile = 1,
                     CreateDate = DateTime.Now,
                     CreateUser = 1,

@@ -218,7 +218,7 @@ namespace CORE.Infrastructure.Repositories
 
             DateTime dtCorrenteInicio = DateTime.Now.Date;
             DateTime dtCorrenteFim = DateTime.Now.AddDays(1).Date.AddMinutes(-1);
-            return _context.CUSTOMER.Where(x => (x.DtAdmissao <= primeiraDtFim && x.DtAdmissao >= primeiraDtInicio || x.DtAdmissao <= segundoDtFim && x.DtAdmissao >= segundoDtInicio )&& x.FlActive == true && (!(x.DtCienteVencExperiencia <= dtCorrenteFim && x.DtCienteVencExperiencia >= dtCorrenteInicio) || x.DtCienteVencExperiencia == null)).ToList();
+            return _context.CUSTOMER.Where(x => x.IdLoja == idCompany && (x.DtAdmissao <= primeiraDtFim && x.DtAdmissao >= primeiraDtInicio || x.DtAdmissao <= segundoDtFim && x.DtAdmissao >= segundoDtInicio )&& x.FlActive == true && (!(x.DtCienteVencExperiencia <= dtCorrenteFim && x.DtCienteVencExperiencia >= dtCorrenteInicio) || x.DtCienteVencExperiencia == null)).ToList();
 
         }
     }
