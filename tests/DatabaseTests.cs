@@ -1,9 +1,7 @@
 using CORE.Infrastructure;
 using CORE.Infrastructure.Migrations;
-using MySql.Data.Entity;
 using MySql.Data.MySqlClient;
 using System.Data.Entity;
-using System.Data.Entity.Migrations;
 using System.Linq;
 using Xunit;
 
@@ -51,16 +49,7 @@ namespace CORE.Tests
             }
         }
 
-        private class TestsConfiguration : DbMigrationsConfiguration<DBCore>
-        {
-            public TestsConfiguration()
-            {
-                AutomaticMigrationsEnabled = true;
-                SetSqlGenerator("MySql.Data.MySqlClient", new MySqlMigrationSqlGenerator());
-            }
-        }
-
-        private class TestsInitializer : MigrateMulticanalDatabaseToLatestVersion<DBCore, TestsConfiguration>
+        private class TestsInitializer : MigrateMulticanalDatabaseToLatestVersion<DBCore, Configuration>
         {
         }
 
@@ -75,9 +64,6 @@ namespace CORE.Tests
                 new TestsInitializer().InitializeDatabase(context);
 
                 Assert.Contains("USER", context.Database.SqlQuery<string>("SHOW TABLES").ToList());
-                context.Database.ExecuteSqlCommand("DROP DATABASE core_tests");
-                MySqlConnection.ClearAllPools();
-                context.Database.Initialize(force: true);
             }
         }
     }
