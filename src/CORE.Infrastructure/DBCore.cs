@@ -21,7 +21,7 @@ namespace CORE.Infrastructure
         }
           
 
-        public virtual DbSet<Funcionario> CUSTOMER { get; set; }
+        public virtual DbSet<Funcionario> Funcionario { get; set; }
 
         public virtual DbSet<Documento> Documento { get; set; }
 

@@ -19,17 +19,17 @@ namespace CORE.Infrastructure.Repositories
         public Funcionario GetById(int idFuncionario)
         {
             _context.Configuration.LazyLoadingEnabled = true;
-            return _context.CUSTOMER.Include(x=> x.Documentos).FirstOrDefault(x => x.IdFuncionario == idFuncionario);
+            return _context.Funcionario.Include(x=> x.Documentos).FirstOrDefault(x => x.IdFuncionario == idFuncionario);
         }
 
         public List<Funcionario> Get()
         {
-            return _context.CUSTOMER.Where(x => x.FlActive == true).ToList();
+            return _context.Funcionario.Where(x => x.FlActive == true).ToList();
         }
 
         public List<Funcionario> Get(Funcionario funcionario)
         {
-            var query = _context.CUSTOMER.AsQueryable();
+            var query = _context.Funcionario.AsQueryable();
 
             if (funcionario.FlActive != null)
             {
@@ -83,7 +83,7 @@ namespace CORE.Infrastructure.Repositories
         {
             try
             {
-                _context.CUSTOMER.Add(funcionario);
+                _context.Funcionario.Add(funcionario);
                 _context.SaveChanges();
                 return funcionario.IdFuncionario;
             }
@@ -111,7 +111,7 @@ namespace CORE.Infrastructure.Repositories
         {
             try
             {
-                var funcionarioModificado = _context.CUSTOMER.FirstOrDefault(x => x.IdFuncionario == funcionario.IdFuncionario);
+                var funcionarioModificado = _context.Funcionario.FirstOrDefault(x => x.IdFuncionario == funcionario.IdFuncionario);
                 funcionarioModificado.Banco = funcionario.Banco;
                 funcionarioModificado.Agencia = funcionario.Agencia;
                 funcionarioModificado.Conta = funcionario.Conta;
@@ -192,13 +192,13 @@ namespace CORE.Infrastructure.Repositories
 
         public Funcionario ValidateEdit(Funcionario funcionario)
         {
-            return _context.CUSTOMER.Where(x => x.FlActive == true && x.IdFuncionario != funcionario.IdFuncionario).AsQueryable()
+            return _context.Funcionario.Where(x => x.FlActive == true && x.IdFuncionario != funcionario.IdFuncionario).AsQueryable()
                                  .Where(x => x.NrCPF == funcionario.NrCPF || x.Matricula == funcionario.Matricula || x.NrRG == funcionario.NrRG).FirstOrDefault();
         }
 
         public Funcionario ValidateCreate(Funcionario funcionario)
         {
-            return _context.CUSTOMER.Where(x => x.FlActive == funcionario.FlActive).AsQueryable().
+            return _context.Funcionario.Where(x => x.FlActive == funcionario.FlActive).AsQueryable().
                 Where(x => x.NrCPF == funcionario.NrCPF || x.Matricula == funcionario.Matricula || x.NrRG == funcionario.NrRG).FirstOrDefault();
         }
 
@@ -218,7 +218,7 @@ namespace CORE.Infrastructure.Repositories
 
             DateTime dtCorrenteInicio = DateTime.Now.Date;
             DateTime dtCorrenteFim = DateTime.Now.AddDays(1).Date.AddMinutes(-1);
-            return _context.CUSTOMER.Where(x => x.IdLoja == idCompany && (x.DtAdmissao <= primeiraDtFim && x.DtAdmissao >= primeiraDtInicio || x.DtAdmissao <= segundoDtFim && x.DtAdmissao >= segundoDtInicio )&& x.FlActive == true && (!(x.DtCienteVencExperiencia <= dtCorrenteFim && x.DtCienteVencExperiencia >= dtCorrenteInicio) || x.DtCienteVencExperiencia == null)).ToList();
+            return _context.Funcionario.Where(x => x.IdLoja == idCompany && (x.DtAdmissao <= primeiraDtFim && x.DtAdmissao >= primeiraDtInicio || x.DtAdmissao <= segundoDtFim && x.DtAdmissao >= segundoDtInicio )&& x.FlActive == true && (!(x.DtCienteVencExperiencia <= dtCorrenteFim && x.DtCienteVencExperiencia >= dtCorrenteInicio) || x.DtCienteVencExperiencia == null)).ToList();
 
         }
     }
