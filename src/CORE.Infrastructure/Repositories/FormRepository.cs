@@ -74,14 +74,12 @@ namespace CORE.Infrastructure.Repositories
 
         public Form ValidateEdit(Form form)
         {
-            var _form = _context.FORM.Where(x => x.FlActive == form.FlActive && x.IdForm != form.IdForm && x.Descricao == form.Descricao).AsQueryable();
-            return _form.FirstOrDefault();
+            return _context.FORM.Where(x => x.FlActive == form.FlActive && x.IdForm != form.IdForm && x.Descricao == form.Descricao).AsQueryable().FirstOrDefault();
         }
 
         public Form ValidateCreate(Form form)
         {
-            var _form = _context.FORM.Where(x => x.FlActive == form.FlActive && x.Descricao == form.Descricao).AsQueryable();
-            return _form.FirstOrDefault();
+            return _context.FORM.Where(x => x.FlActive == form.FlActive && x.Descricao == form.Descricao).AsQueryable().FirstOrDefault();
         }
     }
 }

@@ -75,14 +75,12 @@ namespace CORE.Infrastructure.Repositories
 
         public Loja ValidateEdit (Loja Loja)
         {
-            var _Loja = _context.Loja.Where(x => x.FlActive == Loja.FlActive && x.IdLoja != Loja.IdLoja && x.CNPJ == Loja.CNPJ).AsQueryable();
-            return _Loja.FirstOrDefault();
+            return _context.Loja.Where(x => x.FlActive == Loja.FlActive && x.IdLoja != Loja.IdLoja && x.CNPJ == Loja.CNPJ).AsQueryable().FirstOrDefault();
         }
 
         public Loja ValidateCreate (Loja Loja)
         {
-            var _Loja = _context.Loja.Where(x => x.FlActive == Loja.FlActive && x.CNPJ == Loja.CNPJ).AsQueryable();
-            return _Loja.FirstOrDefault();
+            return _context.Loja.Where(x => x.FlActive == Loja.FlActive && x.CNPJ == Loja.CNPJ).AsQueryable().FirstOrDefault();
         }
 
         public int Create(Loja Entity)

@@ -70,14 +70,12 @@ namespace CORE.Infrastructure.Repositories
 
         public Profile ValidateEdit(Profile profile)
         {
-            var _profile = _context.PROFILE.Where(x => x.FlActive == true && x.IdProfile != profile.IdProfile && x.Name == profile.Name).AsQueryable();
-            return _profile.FirstOrDefault();
+            return _context.PROFILE.Where(x => x.FlActive == true && x.IdProfile != profile.IdProfile && x.Name == profile.Name).AsQueryable().FirstOrDefault();
         }
 
         public Profile ValidateCreate(Profile profile)
         {
-            var _profile = _context.PROFILE.Where(x => x.FlActive == profile.FlActive && x.Name == profile.Name).AsQueryable();
-            return _profile.FirstOrDefault();
+            return _context.PROFILE.Where(x => x.FlActive == profile.FlActive && x.Name == profile.Name).AsQueryable().FirstOrDefault();
         }
 
         public void Delete(Profile profile)
