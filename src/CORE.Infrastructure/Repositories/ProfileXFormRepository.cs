@@ -62,15 +62,15 @@ namespace CORE.Infrastructure.Repositories
             _context.SaveChanges();
         }
 
-        public ProfileXForm ValidateEdit(ProfileXForm profile)
+        public ProfileXForm ValidateEdit(ProfileXForm profileForm)
         {
-            return _context.PROFILE_X_FORM.Where(x => x.FlActive == profile.FlActive && x.IdProfileXForm != profile.IdProfileXForm && x.IdProfile == profile.IdProfile && x.IdForm == profile.IdForm).
+            return _context.PROFILE_X_FORM.Where(x => x.FlActive == profileForm.FlActive && x.IdProfileXForm != profileForm.IdProfileXForm && x.IdProfile == profileForm.IdProfile && x.IdForm == profileForm.IdForm).
                 AsQueryable().FirstOrDefault();
         }
 
-        public ProfileXForm ValidateCreate(ProfileXForm profile)
+        public ProfileXForm ValidateCreate(ProfileXForm profileForm)
         {
-            return _context.PROFILE_X_FORM.Where(x => x.FlActive == profile.FlActive && x.IdProfile == profile.IdProfile && x.IdForm == profile.IdForm).
+            return _context.PROFILE_X_FORM.Where(x => x.FlActive == profileForm.FlActive && x.IdProfile == profileForm.IdProfile && x.IdForm == profileForm.IdForm).
                 AsQueryable().FirstOrDefault();
         }
 
@@ -82,7 +82,7 @@ namespace CORE.Infrastructure.Repositories
 
         public void DisableByProfile(int id)
         {
-            _context.PROFILE_X_FORM.Where(profile => profile.IdProfile == id).ToList().ForEach(profileXForm => { profileXForm.FlActive = false; });
+            _context.PROFILE_X_FORM.Where(profileXForm => profileXForm.IdProfile == id).ToList().ForEach(profileXForm => { profileXForm.FlActive = false; });
             _context.SaveChanges();
         }
     }

@@ -10,8 +10,8 @@ namespace CORE.Domain.Interfaces.Repositories
         List<ProfileXForm> GetProfileForm(ProfileXForm profileForm);
         int Create(ProfileXForm profileForm);
         void Edit(ProfileXForm profileForm);
-        ProfileXForm ValidateEdit(ProfileXForm profile);
-        ProfileXForm ValidateCreate(ProfileXForm profile);
+        ProfileXForm ValidateEdit(ProfileXForm profileForm);
+        ProfileXForm ValidateCreate(ProfileXForm profileForm);
         void Delete(ProfileXForm profileForm);
         void DisableByProfile(int id);
     }
